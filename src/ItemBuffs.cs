@@ -47,8 +47,7 @@ public class ItemBuffs : MonoBehaviour {
                 // health bonus is also added as a final multiplier.
                 if(Profile.levelHasStarted == false || Constants.gameMode == Constants.GAME_MODE.Arcade || Constants.gameMode == Constants.GAME_MODE.CustomGame || Constants.gameMode == Constants.GAME_MODE.Tournament){
                     if(mod.ModifierType == StatModifierType.PercentMult && mod.StatName == StatType.Health){
-                        // This extra modifier is never removed by DeactivateStatMods, so each
-                        // activation leaves one behind.
+                        // DeactivateStatMods removes this extra modifier again.
                         StatModifier hm = new StatModifier(StatType.Health, StatModifierType.PercentMultFinal, mod.TransformToStatModifier(level).Amount);
                         statController.AddModifier(hm);
                     }
@@ -63,6 +62,10 @@ public class ItemBuffs : MonoBehaviour {
             foreach(StatModifierByLevel mod in buffsByLevel){
                 if(statController != null){
                     statController.RemoveModifier(mod.TransformToStatModifier(level).Clone() as StatModifier);
+                    // The final health modifier that ActivateStatMods may have added; none is removed if it didn't.
+                    if(mod.ModifierType == StatModifierType.PercentMult && mod.StatName == StatType.Health){
+                        statController.RemoveModifier(new StatModifier(StatType.Health, StatModifierType.PercentMultFinal, mod.TransformToStatModifier(level).Amount));
+                    }
                 }
             }
     }

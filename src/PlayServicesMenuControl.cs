@@ -70,11 +70,13 @@ public class PlayServicesMenuControl : MonoBehaviour {
             print("Button Sigin");
         }
 
-        // When signed in this only asks to sign out; when signed out it does nothing.
+        // When signed in this only asks to sign out; when signed out it signs in.
         if( Prime31.PlayGameServices.isSignedIn()){ 
             SignOut();
             return;
         }
+
+        Prime31.PlayGameServices.authenticate();
     }
 
     void SignOut(){
