@@ -46,9 +46,10 @@ public class BackButtonHandler : MonoBehaviour{
         }
 
     void SendClick(GameObject button){
-        // If no active back button was found this is called with null, and SendMessage on null
-        // throws.
-        button.SendMessage("Send", SendMessageOptions.DontRequireReceiver);
+        // Null when the open panel has no active back button; the key then does nothing.
+        if(button != null){
+            button.SendMessage("Send", SendMessageOptions.DontRequireReceiver);
+        }
     }
     
     GameObject FindFirstChildActiveBackButton(GameObject go){
