@@ -48,8 +48,7 @@ public class ItemBuffs : MonoBehaviour {
                 if(Profile.levelHasStarted == false || Constants.gameMode == Constants.GAME_MODE.Arcade || Constants.gameMode == Constants.GAME_MODE.CustomGame || Constants.gameMode == Constants.GAME_MODE.Tournament){
                     if(mod.ModifierType == StatModifierType.PercentMult && mod.StatName == StatType.Health){
                         // DeactivateStatMods removes this extra modifier again.
-                        StatModifier hm = new StatModifier(StatType.Health, StatModifierType.PercentMultFinal, mod.TransformToStatModifier(level).Amount);
-                        statController.AddModifier(hm);
+                        statController.AddModifier(new StatModifier(StatType.Health, StatModifierType.PercentMultFinal, mod.TransformToStatModifier(level).Amount));
                     }
                 }
             }
